@@ -77,8 +77,8 @@ namespace PMS.Client.MemberCard.Manager
 
                     //接收数据
                     byte[] buffer = new byte[1000];
-                    newSocket.Receive(buffer);
-                    MemberCardResponse response = this.ProcessRequest(Encoding.UTF8.GetString(buffer));
+                    int length = newSocket.Receive(buffer);
+                    MemberCardResponse response = this.ProcessRequest(Encoding.UTF8.GetString(buffer, 0, length));
 
                     //发送响应
                     newSocket.Send(Encoding.UTF8.GetBytes(response.ToString()));
