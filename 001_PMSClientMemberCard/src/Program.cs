@@ -8,6 +8,7 @@ namespace PMS.Client.MemberCard
         [STAThread]
         static void Main()
         {
+            log4net.Config.XmlConfigurator.Configure();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
