@@ -73,9 +73,11 @@ namespace Tests
                 Action<Form> enableCard = form =>
                 {
                     ((CheckBox)form.Controls.Find("disabledChk", true)[0]).Checked = false;
-                    Dialogs.Fill(form, "memberCardTypeCmb", "北京华昌", "okBtn");
+                    form.AcceptButton.PerformClick();
                 };
-                using (MainForm mainForm = Start(new Setting()))
+                Setting setting = new Setting();
+                setting.MemberCardSetting.MemberCardTypeName = "";
+                using (MainForm mainForm = Start(setting))
                 using (Dialogs dialogs = new Dialogs(Dialogs.Password("admin"), enableCard))
                 {
                     Dialogs.ClickMenu(mainForm, 1, 0);
@@ -84,6 +86,7 @@ namespace Tests
                 MemberCardSetting memberCardSetting = LoadSetting().MemberCardSetting;
                 Assert.False(memberCardSetting.IsDisabled);
                 Assert.Equal("HCE", memberCardSetting.MemberCardTypePath);
+                Assert.Equal("北京华昌", memberCardSetting.MemberCardTypeName);
 
                 using (MainForm mainForm = new MainForm())
                 {
