@@ -110,6 +110,41 @@ namespace Tests
         }
 
         [Fact]
+        public void RequestSentInTwoPartsIsServed()
+        {
+            WithServiceRunning(mainForm =>
+            {
+                Send(Read("6"));
+                using (TcpClient client = new TcpClient("127.0.0.1", 8883))
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(Read("7"));
+                    client.GetStream().Write(bytes, 0, 20);
+                    Thread.Sleep(20);
+                    client.GetStream().Write(bytes, 20, bytes.Length - 20);
+                    Assert.StartsWith("<MemberCardResponse><RequestID>7</RequestID>", new StreamReader(client.GetStream(), Encoding.UTF8).ReadToEnd());
+                }
+            });
+        }
+
+        [Fact]
+        public void PortInUseIsShownAndTheWindowStays()
+        {
+            TcpListener listener = new TcpListener(System.Net.IPAddress.Any, 8883);
+            listener.Start();
+            try
+            {
+                WithServiceRunning(mainForm =>
+                {
+                    AssertWindowShows(mainForm, "异常: ");
+                });
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void RequestThatIsNotXmlIsShownAndTheNextIsServed()
         {
             WithServiceRunning(mainForm =>

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Threading;
 using System.Net.Sockets;
@@ -62,8 +63,18 @@ namespace PMS.Client.MemberCard.Manager
             const int PORT = 8883;
             IPAddress ip = IPAddress.Parse(IP);
             IPEndPoint endPoint = new IPEndPoint(ip, PORT);
-            socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            socket.Bind(endPoint);
+            try
+            {
+                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket.Bind(endPoint);
+            }
+            catch (SocketException exc)
+            {
+                this.AddMessage("异常: " + exc.Message);
+
+                logger.Error("", exc);
+                return;
+            }
 
             this.AddMessage("会员卡接口监听服务器已经启动");
 
@@ -77,11 +88,21 @@ namespace PMS.Client.MemberCard.Manager
 
                     //接收数据
                     byte[] buffer = new byte[1000];
+                    MemoryStream request = new MemoryStream();
                     int length = newSocket.Receive(buffer);
-                    MemberCardResponse response = this.ProcessRequest(Encoding.UTF8.GetString(buffer, 0, length));
+                    while (length > 0)
+                    {
+                        request.Write(buffer, 0, length);
+                        //100毫秒内没有更多数据时请求结束
+                        length = newSocket.Poll(100000, SelectMode.SelectRead) ? newSocket.Receive(buffer) : 0;
+                    }
+                    MemberCardResponse response = this.ProcessRequest(Encoding.UTF8.GetString(request.ToArray()));
 
                     //发送响应
-                    newSocket.Send(Encoding.UTF8.GetBytes(response.ToString()));
+                    if (response != null)
+                    {
+                        newSocket.Send(Encoding.UTF8.GetBytes(response.ToString()));
+                    }
 
                     newSocket.Close();
                 }
