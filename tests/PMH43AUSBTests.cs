@@ -65,6 +65,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplyLeftInThePortIsNotTakenForTheNextOne()
+        {
+            // As a reply that came after the control stopped waiting for it.
+            this.reader.comport.Write(new byte[] { 0x02, 0x0B, 0x0F }, 0, 3);
+            Thread.Sleep(300);
+            Assert.Equal("305419896", this.reader.GetSerialNumber());
+        }
+
+        [Fact]
         public void CheckPassWordNeedsTheCardsKeys()
         {
             Assert.True(this.reader.CheckPassWord(factoryKey, 1));
@@ -87,6 +96,7 @@ namespace Tests
         public void WriteDataIsReadBack()
         {
             Assert.True(this.reader.CheckPassWord(factoryKey, 1));
+            Assert.False(this.reader.WriteData("会员 0001", 1, 2));
             Assert.True(this.reader.WriteData("PMS member 0001", 1, 2));
             Assert.Equal("PMS member 0001", this.reader.ReadData(1, 2));
         }

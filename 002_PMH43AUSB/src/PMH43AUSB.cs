@@ -52,6 +52,7 @@ namespace PMH43AUSB
             byte[] Order;
             // A reply of "0100" (length byte 1, status 0) is the only one treated as success.
             Order = HexStringToByteArray("020B0F");
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
 
             string str;
@@ -70,6 +71,7 @@ namespace PMH43AUSB
         {
             byte[] Order;
             Order = HexStringToByteArray("020252");
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
 
             byte[] tempbyte= GetResponseFromComportBuffer();
@@ -130,6 +132,7 @@ namespace PMH43AUSB
             // Unlike _Request, this overwrites CardType, so it defines the type later requests
             // must match.
             Order = HexStringToByteArray("020226");
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
 
             byte[] tempbyte = GetResponseFromComportBuffer();
@@ -179,6 +182,7 @@ namespace PMH43AUSB
             byte[] Order;
             // Serial bytes are taken from offset 2, after the length byte and one status byte.
             Order = HexStringToByteArray("0103");
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
 
             byte[] mybyte = new byte[4];
@@ -213,6 +217,7 @@ namespace PMH43AUSB
         {
             byte[] Order;
             Order = HexStringToByteArray("0104");
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
             byte[] tempbyte = GetResponseFromComportBuffer();
             // Success is judged only by a four-byte reply (length byte plus three), without
@@ -264,6 +269,7 @@ namespace PMH43AUSB
                 Order[4 + i] = PassWord[i];
             }
 
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, Order.Length);
 
             string str;
@@ -306,6 +312,7 @@ namespace PMH43AUSB
             // Authenticates against the sector's first block; for sector 5 this is block 20.
             int temp = 4 * Sector;
             Order[4] = Convert.ToByte(temp);
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, 5);
 
             string str;
@@ -372,6 +379,7 @@ namespace PMH43AUSB
                 Order[13 + i] = PassWord[6 + i];
             }
 
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, 19);
 
             string str;
@@ -430,6 +438,7 @@ namespace PMH43AUSB
                 Order[13 + i] = PassWord[6 + i];
             }
 
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, 19);
 
             string str;
@@ -482,6 +491,7 @@ namespace PMH43AUSB
                 }
             }
 
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, 19);
             string str;
             str = ByteArrayToHexString(GetResponseFromComportBuffer());
@@ -506,6 +516,7 @@ namespace PMH43AUSB
             Order[0] = 2;
             Order[1] = 8;
             Order[2] = Convert.ToByte(Block);
+            comport.DiscardInBuffer();
             comport.Write(Order, 0, 3);
 
             byte[] tempbyte = GetResponseFromComportBuffer();
@@ -642,7 +653,7 @@ namespace PMH43AUSB
             ResponseArray[NumberOfFirstByte] = onebyte[0];
             NumberOfFirstByte = NumberOfFirstByte + 1;
 
-            while (length != 0)
+            while (length > 0)
             {
                 int NumberOfByteToRead;                                     //每次读取返回数据的字节数
                 NumberOfByteToRead = comport.BytesToRead;           //将每次读取到的数据字节数赋给变量
@@ -653,7 +664,7 @@ namespace PMH43AUSB
                     for (int i = 0; i < NumberOfByteToRead; i++)
                     {
                         // Extra bytes beyond the announced length are discarded, and length may go
-                        // negative, which still loops until timeout.
+                        // negative, which ends the loop.
                         if (NumberOfFirstByte + i > TotalLength)
                             break;
                         ResponseArray[NumberOfFirstByte + i] = okcc[i];           //将每次读取的数据存入返回数组
@@ -1021,6 +1032,9 @@ namespace PMH43AUSB
         {
             // A block holds 16 bytes, so longer text is refused before touching the card.
             if (Data.Length > 16)
+                return false;
+            // Each character is written as one byte, so text with a code above 255 is refused too.
+            if (Data.Any(c => c > 255))
                 return false;
 
             // Sector 0 block 0 and the trailer block 3 are never written, keeping the card serial
