@@ -310,8 +310,8 @@ namespace PMH43AUSB
 
             Order[3] = Convert.ToByte(Sector);
             // Authenticates against the sector's first block; for sector 5 this is block 20.
-            int temp = 4 * Sector;
-            Order[4] = Convert.ToByte(temp);
+            int Block = 4 * Sector;
+            Order[4] = Convert.ToByte(Block);
             comport.DiscardInBuffer();
             comport.Write(Order, 0, 5);
 
@@ -576,7 +576,7 @@ namespace PMH43AUSB
                 PasswordB[i] = tempPassword[6 + i];
             }
 
-            Boolean PasswordInputFlag, AuthenticationFlag;
+            Boolean PasswordAInputFlag, PasswordBInputFlag;
 
             if (_SearchCard())
             {
@@ -586,8 +586,8 @@ namespace PMH43AUSB
                     {
                         // Both loads are attempted even when the first fails, and the result needs
                         // both to succeed.
-                        PasswordInputFlag = _PassWordInput(PasswordA, 'A', Sector);
-                        AuthenticationFlag = _PassWordInput(PasswordB, 'B', Sector);
+                        PasswordAInputFlag = _PassWordInput(PasswordA, 'A', Sector);
+                        PasswordBInputFlag = _PassWordInput(PasswordB, 'B', Sector);
                     }
                     else
                     {
@@ -604,9 +604,9 @@ namespace PMH43AUSB
                 return false;
             }
 
-            if (PasswordInputFlag)
+            if (PasswordAInputFlag)
             {
-                if (AuthenticationFlag)
+                if (PasswordBInputFlag)
                 {
                     return true;
                 }
@@ -659,15 +659,15 @@ namespace PMH43AUSB
                 NumberOfByteToRead = comport.BytesToRead;           //将每次读取到的数据字节数赋给变量
                 if (NumberOfByteToRead > 0)                                 //判断是否有数据读出，当等于0时说明只有一个字节的数据
                 {
-                    byte[] okcc = new byte[NumberOfByteToRead];             //定义一个与每次读取的数据字节数相同的数组
-                    comport.Read(okcc, 0, NumberOfByteToRead);                 //读取返回的数据
+                    byte[] receivedBytes = new byte[NumberOfByteToRead];    //定义一个与每次读取的数据字节数相同的数组
+                    comport.Read(receivedBytes, 0, NumberOfByteToRead);        //读取返回的数据
                     for (int i = 0; i < NumberOfByteToRead; i++)
                     {
                         // Extra bytes beyond the announced length are discarded, and length may go
                         // negative, which ends the loop.
                         if (NumberOfFirstByte + i > TotalLength)
                             break;
-                        ResponseArray[NumberOfFirstByte + i] = okcc[i];           //将每次读取的数据存入返回数组
+                        ResponseArray[NumberOfFirstByte + i] = receivedBytes[i];  //将每次读取的数据存入返回数组
                     }
                     NumberOfFirstByte = NumberOfFirstByte + NumberOfByteToRead;
                     length -= NumberOfByteToRead;                               //包数据中未读取的字节数
@@ -691,7 +691,7 @@ namespace PMH43AUSB
         /// 读取读写头返回的数据，并以十六进制字符串的形式返回
         /// </summary>
         /// <returns></returns>
-        private string GetResponseFromComportbuffer()
+        private string GetResponseStringFromComportBuffer()
         {
             int length = 0;                                //返回的数据的字节数
             string ResponseArray = "";                 //返回的数据数组
@@ -709,9 +709,9 @@ namespace PMH43AUSB
 
                 if (NumberOfByteToRead > 0)                                 //判断是否有数据读出，当等于0时说明只有一个字节的数据
                 {
-                    byte[] okcc = new byte[NumberOfByteToRead];             //定义一个与每次读取的数据字节数相同的数组
-                    comport.Read(okcc, 0, NumberOfByteToRead);                 //读取返回的数据
-                    ResponseArray += ByteArrayToHexString(okcc);           //将每次读取的数据以字节数组的形式转化为字符串，并累加
+                    byte[] receivedBytes = new byte[NumberOfByteToRead];    //定义一个与每次读取的数据字节数相同的数组
+                    comport.Read(receivedBytes, 0, NumberOfByteToRead);        //读取返回的数据
+                    ResponseArray += ByteArrayToHexString(receivedBytes);  //将每次读取的数据以字节数组的形式转化为字符串，并累加
                     length -= NumberOfByteToRead;                               //包数据中未读取的字节数
                 }
                 else if (NumberOfByteToRead <= 0)
@@ -985,19 +985,19 @@ namespace PMH43AUSB
                                         str = str + Convert.ToChar(BlockData[i]);
                                     }
 
-                                    int iii = str.Length;
-                                    for (int i = 0; i < iii; i++)
+                                    int textLength = str.Length;
+                                    for (int i = 0; i < textLength; i++)
                                     {
                                         // Compares each character to code 255; text ends at the
                                         // first FF pad byte, and a block with no FF returns all 16
                                         // characters, including zeros.
                                         if (str[i] == Convert.ToByte("FF", 16))
                                         {
-                                            iii = i;
+                                            textLength = i;
                                             break;
                                         }
                                     }
-                                    ReturnStr = str.Substring(0, iii);
+                                    ReturnStr = str.Substring(0, textLength);
 
                                     return ReturnStr;
                                 }
