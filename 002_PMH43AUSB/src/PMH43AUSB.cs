@@ -77,7 +77,7 @@ namespace PMH43AUSB
             byte[] tempbyte= GetResponseFromComportBuffer();
             // First reply byte is the count of bytes that follow; a count of 1 means only a status
             // came back, or the read timed out.
-            int Length = int.Parse(Convert.ToDecimal(tempbyte[0]).ToString());
+            int Length = tempbyte[0];
             if (Length == 1)
                 return false;
             else
@@ -136,7 +136,7 @@ namespace PMH43AUSB
             comport.Write(Order, 0, Order.Length);
 
             byte[] tempbyte = GetResponseFromComportBuffer();
-            int Length = int.Parse(Convert.ToDecimal(tempbyte[0]).ToString());
+            int Length = tempbyte[0];
             if (Length == 1)
                 return false;
             else
@@ -188,7 +188,7 @@ namespace PMH43AUSB
             byte[] mybyte = new byte[4];
             byte[] tempbyte = GetResponseFromComportBuffer();
             int Length;
-            Length = int.Parse(Convert.ToDecimal(tempbyte[0]).ToString());
+            Length = tempbyte[0];
             if (Length == 1)
                 return false;
             else
@@ -678,7 +678,7 @@ namespace PMH43AUSB
                 timer++;
                 if (timer > waitingtime)
                 {
-                    byte[] TimeOut = new byte[1]; ;
+                    byte[] TimeOut = new byte[1];
                     TimeOut[0] = Convert.ToByte("1");
                     return TimeOut;
                 }
@@ -1085,7 +1085,7 @@ namespace PMH43AUSB
             // ArgumentOutOfRangeException in Substring.
             byte[] buffer = new byte[s.Length / 2];
             for (int i = 0; i < s.Length; i += 2)
-                buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+                buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
             return buffer;
         }
 

@@ -206,7 +206,6 @@ namespace PMS.Client.MemberCard.Manager
 
         private bool WriteMemberCard(XmlElement root)
         {
-            string messageType = root.ChildNodes[0].InnerText;
             string cardNo = root.ChildNodes[1].InnerText;
             string expireDate = root.ChildNodes[2].InnerText;
             string guestName = root.ChildNodes[3].InnerText;
